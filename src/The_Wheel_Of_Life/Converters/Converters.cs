@@ -1,0 +1,6 @@
+namespace The_Wheel_Of_Life.Converters
+{
+    public class Converters
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace The_Wheel_Of_Life.DataClasses
+{
+    public class NamedValue
+    {
+        public int Index;
+        public int Count;
+        public string Label { get; set; }
+    }
+}
