@@ -2,14 +2,14 @@ namespace The_Wheel_Of_Life.DataClasses
 {
     public class DisplaySettings
     {
-        public int SliceCount { get; set; }
-        public bool ShowLabels { get; set; }
-        public bool ShowValues { get; set; }
+        public int MaximumSummaryColumns { get; set; }
+        public bool IsShowWheelName { get; set; }
+        public bool IsShowActiveInSummary { get; set; }
 
         public DisplaySettings()
         {
-            SliceCount = 1;
-            ShowLabels = ShowValues = true;
+            MaximumSummaryColumns = 1;
+            IsShowWheelName = IsShowActiveInSummary = true;
         }
     }
 }

@@ -38,7 +38,7 @@ namespace The_Wheel_Of_Life.Windows
         {
             InitializeComponent();
 
-            foreach (Rating cs in CurrentApp.WheelContainer.Ratings)
+            foreach (Rating cs in CurrentApp.WheelContainer.Areas)
             {
                 gCustomerSummaryFlatList.Add(new GoalEntry() { GoalRating = cs, IsComplete = true, Description = cs.Title });
             }
@@ -69,7 +69,7 @@ namespace The_Wheel_Of_Life.Windows
                     ReportDocument.ColumnWidth = (ReportDocument.PageWidth - 50) / CurrentApp.ApplicationSettings.MaximumSummaryColumns;
                 }
 
-                printDialog.PrintDocument(((IDocumentPaginatorSource)ReportDocument).DocumentPaginator, CurrentApp.WheelContainer.GetWheel(CurrentApp.WheelContainer.CurrentWheelId).Title);
+                printDialog.PrintDocument(((IDocumentPaginatorSource)ReportDocument).DocumentPaginator, CurrentApp.WheelContainer.FindDimensionById(CurrentApp.WheelContainer.SelectedDimensionId).Title);
 
                 ReportDocument.PageHeight = pageHeight;
                 ReportDocument.PageWidth = pageWidth;
@@ -126,11 +126,11 @@ namespace The_Wheel_Of_Life.Windows
                 ReportDocument.Blocks.Add(paragraphheader);
                 ReportDocument.Blocks.Add(lineContainer);
 
-                foreach (Checkpoint sd in CurrentApp.WheelContainer.Checkpoints)
+                foreach (Checkpoint sd in CurrentApp.WheelContainer.Scores)
                 {
-                    if (sd.WheelId == CurrentApp.WheelContainer.CurrentWheelId && sd.Target == entry.GoalRating.Target)
+                    if (sd.TopicId == CurrentApp.WheelContainer.SelectedDimensionId && sd.AreaId == entry.GoalRating.Target)
                     {
-                        if (!CurrentApp.ApplicationSettings.IsShowActiveInSummary && sd.IsComplete)
+                        if (!CurrentApp.ApplicationSettings.IsShowActiveInSummary && sd.IsActive)
                         {
                             continue;
                         }
@@ -144,7 +144,7 @@ namespace The_Wheel_Of_Life.Windows
                         Image img1 = new Image();
                         BitmapImage logo = new BitmapImage();
                         logo.BeginInit();
-                        if (sd.IsComplete)
+                        if (sd.IsActive)
                         {
                             logo.UriSource = new Uri("pack://application:,,,/" + "Resources/check-ok.png");
                         }
@@ -159,7 +159,7 @@ namespace The_Wheel_Of_Life.Windows
                         img1.Margin = new Thickness(2, 2, 2, 2);
                         img1.VerticalAlignment = VerticalAlignment.Center;
                         paragraph.Inlines.Add(img1);
-                        paragraph.Inlines.Add(new Run(StringCipher.DecryptString("CpTFeKQzyn0=") + sd.Title) { BaselineAlignment = BaselineAlignment.Center });
+                        paragraph.Inlines.Add(new Run(StringCipher.DecryptString(" ") + sd.Title) { BaselineAlignment = BaselineAlignment.Center });
 
                         ReportDocument.Blocks.Add(paragraph);
                     }
@@ -176,7 +176,7 @@ namespace The_Wheel_Of_Life.Windows
 
                 if (CurrentApp.ApplicationSettings.IsShowWheelName)
                 {
-                    paragraph.Inlines.Add(new Run(CurrentApp.WheelContainer.GetWheel(CurrentApp.WheelContainer.CurrentWheelId).Title));
+                    paragraph.Inlines.Add(new Run(CurrentApp.WheelContainer.FindDimensionById(CurrentApp.WheelContainer.SelectedDimensionId).Title));
                     if (ReportDocument.Blocks.FirstBlock == null)
                     {
                         ReportDocument.Blocks.Add(paragraph);

@@ -52,8 +52,8 @@ namespace The_Wheel_Of_Life.Controls
             Rating AddedGoal = this.DataContext as Rating;
             if (AddedGoal == null)
                 return;
-            CurrentApp.MyDataContext.GoalsDataContext.CreateNewGoal("New goal", 5, CurrentApp.MyDataContext.LoggedInUser, CurrentApp.MyDataContext.SelectedDiscipline, AddedGoal.Target, false);
-            CurrentApp.MyDataContext.LoadGoalsIfDisciplineOrTimeSpanChanged();
+            CurrentApp.WheelContainer.DataStore.InsertRating("New goal", 5, CurrentApp.WheelContainer.UserId, CurrentApp.WheelContainer.SelectedDimensionId, AddedGoal.Target, false);
+            CurrentApp.WheelContainer.LoadData();
             MainWindow MainWindow = CurrentApp.MainWindow as MainWindow;
             MainWindow.RefreshAreas();
         }

@@ -58,9 +58,9 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 rcountTemp = 0;
                 foreach (Checkpoint curD in Scores)
                 {
-                    if ((SelectedDimensionId == curD.MinValue) && (curD.Target == curArea.Target))
+                    if ((SelectedDimensionId == curD.TopicId) && (curD.AreaId == curArea.Target))
                     {
-                        if (curD.IsAchieved)
+                        if (curD.IsActive)
                         {
                             rvalCount++;
                             lcountTemp++;
