@@ -20,7 +20,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
         public WheelService()
         {
-            FileName = StringCipher.DecryptString("");
+            FileName = StringCipher.DecryptString("wolapp.db");
             Palette = new Color[] {
                 new Color {R=  248, G=  200, B= 73, A = 255},
                 new Color {R=  196, G=  174, B= 211, A = 255},
@@ -64,30 +64,33 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 CurrentApp.Database.Open(FilePath);
                 CurrentApp.Database.ExecuteNonQuery(StringCipher.DecryptString("create table ")
                     + StringCipher.DecryptString("sample_project") + "("
-                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER, ")
+                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER PRIMARY KEY, ")
                     + StringCipher.DecryptString("NAME") + StringCipher.DecryptString(" string")
                     + ")");
                 CurrentApp.Database.ExecuteNonQuery(StringCipher.DecryptString("create table ")
                     + StringCipher.DecryptString("sample_collection") + "("
-                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER, ")
+                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER PRIMARY KEY, ")
                     + StringCipher.DecryptString("PRJ_ID") + StringCipher.DecryptString(" INTEGER, ")
                     + StringCipher.DecryptString("NAME") + StringCipher.DecryptString(" string")
                     + ")");
                 CurrentApp.Database.ExecuteNonQuery(StringCipher.DecryptString("create table ")
                     + StringCipher.DecryptString("sample_area") + "("
-                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER, ")
+                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER PRIMARY KEY, ")
                     + StringCipher.DecryptString("PRJ_ID") + StringCipher.DecryptString(" INTEGER, ")
                     + StringCipher.DecryptString("NAME") + StringCipher.DecryptString(" string, ")
-                    + StringCipher.DecryptString("PRIORITY") + StringCipher.DecryptString(" INTEGER")
+                    + StringCipher.DecryptString("PRIORITY") + StringCipher.DecryptString(" INTEGER, ")
+                    + StringCipher.DecryptString("COMMENT") + StringCipher.DecryptString(" string")
                     + ")");
                 CurrentApp.Database.ExecuteNonQuery(StringCipher.DecryptString("create table ")
                     + StringCipher.DecryptString("sample_point") + "("
-                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER, ")
+                    + StringCipher.DecryptString("ID") + StringCipher.DecryptString(" INTEGER PRIMARY KEY, ")
+                    + StringCipher.DecryptString("POSITION") + StringCipher.DecryptString(" INTEGER, ")
                     + StringCipher.DecryptString("PRJ_ID") + StringCipher.DecryptString(" INTEGER, ")
                     + StringCipher.DecryptString("CLC_ID") + StringCipher.DecryptString(" INTEGER, ") // to which collection this point refer
                     + StringCipher.DecryptString("AREA_ID") + StringCipher.DecryptString(" INTEGER, ") // to which Area this point refer
                     + StringCipher.DecryptString("NAME") + StringCipher.DecryptString(" string, ")
-                    + StringCipher.DecryptString("STATUS") + StringCipher.DecryptString(" INTEGER") // boolean to save in db = 0/1  to save in wol false/true
+                    + StringCipher.DecryptString("STATUS") + StringCipher.DecryptString(" INTEGER, ") // boolean to save in db = 0/1  to save in wol false/true
+                    + StringCipher.DecryptString("PRIORITY") + StringCipher.DecryptString(" INTEGER")
                     + ")");
                 ImportSampleProject(The_Wheel_Of_Life.Properties.Resources.Example_SampleProject); // insert demo project
                 return;
@@ -169,7 +172,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 projects.Add(new NamedValue {
                     Index = query.Rows[index].ItemArray[0].GetHashCode(),
                     Count = query.Rows[index].ItemArray[1].GetHashCode(),
-                    Label = query.Rows[index].ItemArray[2] as string
+                    Label = query.Rows[index].ItemArray[1] as string
                 });
             }
             return projects;
@@ -221,8 +224,8 @@ namespace The_Wheel_Of_Life.ServiceClasses
                     Id = query.Rows[index].ItemArray[0].GetHashCode(),
                     Position = query.Rows[index].ItemArray[1].GetHashCode(),
                     ProjectId = query.Rows[index].ItemArray[2].GetHashCode(),
-                    AreaId = query.Rows[index].ItemArray[3].GetHashCode(),
-                    TopicId = query.Rows[index].ItemArray[4].GetHashCode(),
+                    AreaId = query.Rows[index].ItemArray[4].GetHashCode(),
+                    TopicId = query.Rows[index].ItemArray[3].GetHashCode(),
                     Title = query.Rows[index].ItemArray[5] as string,
                     IsActive = (1 == query.Rows[index].ItemArray[6].GetHashCode() ? true : false),
                     Priority = query.Rows[index].ItemArray[7].GetHashCode()
@@ -260,18 +263,18 @@ namespace The_Wheel_Of_Life.ServiceClasses
         }
         public void DeleteItemsById(int projectId)
         { // remove everything which has ONLY (project_id) value
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_project") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id=") + projectId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_project") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id=") + projectId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id=") + projectId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id=") + projectId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
         public void UpdateField(int projectId, string value, string key)
         {
-            string query = StringCipher.DecryptString("update sample_project set ") + key + "='" + EscapeSql(value) + StringCipher.DecryptString("' where id=") + projectId.ToString() + "'";
+            string query = StringCipher.DecryptString("update sample_project set ") + key + "='" + EscapeSql(value) + StringCipher.DecryptString("' where id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
 
@@ -281,14 +284,14 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
         public void DeleteArea(int areaId)
         { // remove everything which has ONLY (collection_id) value
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id=") + areaId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + areaId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("clc_id=") + areaId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("clc_id='") + areaId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
         public void UpdateAreaField(int areaId, string value, string key)
         {
-            string query = StringCipher.DecryptString("update sample_collection set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id=") + areaId.ToString() + "'";
+            string query = StringCipher.DecryptString("update sample_collection set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + areaId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
 
@@ -337,9 +340,9 @@ namespace The_Wheel_Of_Life.ServiceClasses
         
         public void DeleteTopic(int topicId)
         { // remove everything which has ONLY (area_id) value when this area remove
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id=") + topicId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + topicId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("area_id=") + topicId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("area_id='") + topicId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
         public void UpdateTopicField(int topicId, string value, string key)
@@ -364,17 +367,17 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 + StringCipher.DecryptString("PRIORITY")
                 + ")" + StringCipher.DecryptString(" values ") + "("
                 + "'" + projectId.ToString() + StringCipher.DecryptString("', '")
-                + areaId.ToString() + StringCipher.DecryptString("', '")
                 + topicId.ToString() + StringCipher.DecryptString("', '")
+                + areaId.ToString() + StringCipher.DecryptString("', '")
                 + EscapeSql(name) + StringCipher.DecryptString("', '")
                 + (isActive == true ? "1" : "0") + StringCipher.DecryptString("', '") + priority.ToString()
-                + "', '')";
+                + "')";
 
             CurrentApp.Database.ExecuteNonQuery(query);
         }
         public void DeleteRating(int pointId)
         { // remove default point with its ID
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id=") + pointId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + pointId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
         public void UpdateRatingField(int pointId, string value, string key)
