@@ -59,10 +59,10 @@ namespace The_Wheel_Of_Life
         {
             ObservableCollection<Rating> areas = CurrentApp.WheelContainer.Areas;
             double radius = WheelCanvas.Width / 2;
+            double angle = 360.0 / areas.Count;
             WheelCanvas.Children.Clear();
             for (int index = 0; index < areas.Count; index++)
             {
-                double angle = 360.0 / areas.Count;
                 WheelCanvas.Children.Add(new PieSlice
                 {
                     CentreX = radius,
