@@ -3,9 +3,10 @@ using System.IO;
 
 namespace The_Wheel_Of_Life.ServiceClasses
 {
+    // stand-in for the routine that decoded the program's hidden strings, which is not part of the project;
+    // it decodes nothing and gives back the text that it is handed
     public static class StringCipher
     {
-        // every literal that the program hands over is plain text, so it is given back as it is
         public static string DecryptString(string text)
         {
             return text;

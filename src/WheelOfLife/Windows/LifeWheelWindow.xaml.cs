@@ -159,7 +159,7 @@ namespace The_Wheel_Of_Life.Windows
                         img1.Margin = new Thickness(2, 2, 2, 2);
                         img1.VerticalAlignment = VerticalAlignment.Center;
                         paragraph.Inlines.Add(img1);
-                        paragraph.Inlines.Add(new Run(StringCipher.DecryptString(" ") + sd.Title) { BaselineAlignment = BaselineAlignment.Center });
+                        paragraph.Inlines.Add(new Run(StringCipher.DecryptString("CpTFeKQzyn0=") + sd.Title) { BaselineAlignment = BaselineAlignment.Center });
 
                         ReportDocument.Blocks.Add(paragraph);
                     }

@@ -32,14 +32,14 @@ namespace ExamCreator.ServiceClasses
             RegistryKey ndpKey;
             Collection<Version> installedVersions = new Collection<Version>();
 
-            if ((ndpKey = Registry.LocalMachine.OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))) != null)
+            if ((ndpKey = Registry.LocalMachine.OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"001xXG1PtjJ4F17Ir2L2H27B+fA5incUnT79acAreGmL3Tawg4nmVpN+gvN9Ed6x"))) != null)
             {
                 String[] subKeyNames = ndpKey.GetSubKeyNames();
                 foreach (string Str in subKeyNames)
                 {
                     RetrieveOnAndAbove(ndpKey.OpenSubKey(Str), Str, installedVersions);
-                    RetrieveOnAndAbove(ndpKey.OpenSubKey(Str).OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"Client")), Str, installedVersions);
-                    RetrieveOnAndAbove(ndpKey.OpenSubKey(Str).OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"Full")), Str, installedVersions);
+                    RetrieveOnAndAbove(ndpKey.OpenSubKey(Str).OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"00W69Qo3BFMhVtvcGddL5vcQM3QE+3Hn22ujXVJ2BB0l9ZQuwicMdwoTcCJ62MaI")), Str, installedVersions);
+                    RetrieveOnAndAbove(ndpKey.OpenSubKey(Str).OpenSubKey(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"zUn8KKUZCSw=")), Str, installedVersions);
                 }
             }
             return installedVersions;
@@ -49,10 +49,10 @@ namespace ExamCreator.ServiceClasses
         {
             if (versionKey != null)
             {
-                string Install = Convert.ToString(versionKey.GetValue(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"Install")));
+                string Install = Convert.ToString(versionKey.GetValue(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"5dcSCDKXIdU=")));
                 if (Install == "1")
                 {
-                    string Version = Convert.ToString(versionKey.GetValue(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"Version")));
+                    string Version = Convert.ToString(versionKey.GetValue(The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"AKJSyXpiq7Q=")));
                     if (string.IsNullOrEmpty(Version))
                     {
                         if (versionKeyName.StartsWith("v"))
@@ -99,7 +99,7 @@ namespace ExamCreator.ServiceClasses
 
             OperatingSystem OS = Environment.OSVersion;
 
-            OsDescription = OS.VersionString + The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@", ") + OS.Platform.ToString();
+            OsDescription = OS.VersionString + The_Wheel_Of_Life.ServiceClasses.StringCipher.DecryptString(@"plpMcmYIJuI=") + OS.Platform.ToString();
 
             The_Wheel_Of_Life.DataClasses.LicenseReader objInfo = new The_Wheel_Of_Life.DataClasses.LicenseReader();
             LicenseeName = objInfo.LicenseeName;
