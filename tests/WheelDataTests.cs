@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using The_Wheel_Of_Life;
+using The_Wheel_Of_Life.DataClasses;
+using The_Wheel_Of_Life.ServiceClasses;
+using Xunit;
+
+// the data jobs, run as App.Application_Startup, MainWindow and the goal controls run them,
+// each test on a data folder of its own
+public class WheelDataTests : IDisposable
+{
+    private readonly string DataHome = Path.Combine(Path.GetTempPath(), "wol-tests-" + Guid.NewGuid());
+
+    public WheelDataTests()
+    {
+        Directory.CreateDirectory(DataHome);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataHome); // the application-data folder on Linux
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(DataHome, true);
+    }
+
+    private static WheelOfLifeService Start()
+    {
+        Application.Current = new App();
+        WheelOfLifeService wheel = new WheelOfLifeService { DataStore = new WheelService() };
+        wheel.DataStore.InitializeFile();
+        wheel.Goals = wheel.DataStore.LoadCollections();
+        wheel.UserId = wheel.Goals[0].Index;
+        wheel.LoadData();
+        return wheel;
+    }
+
+    [Fact]
+    public void FirstStartMakesTheSampleProjectOnce()
+    {
+        WheelOfLifeService wheel = Start();
+
+        Assert.Equal(new[] { "My wheel of life" }, wheel.Goals.Select(project => project.Label));
+        Assert.Equal(new[] { "Today", "In a year", "In five years" }, wheel.Dimensions.Select(collection => collection.Title));
+        Assert.Equal(8, wheel.Areas.Count);
+        Assert.All(wheel.Areas, area => Assert.Equal(5, area.Level));
+        Assert.Equal(wheel.Dimensions[0].MinValue, wheel.SelectedDimensionId);
+        Assert.True(File.Exists(Path.Combine(DataHome, "Wheel Of Life", "wolapp.db")));
+
+        wheel = Start();
+
+        Assert.Single(wheel.Goals);
+        Assert.Equal(3, wheel.Dimensions.Count);
+        Assert.Equal(8, wheel.Areas.Count);
+    }
+
+    [Fact]
+    public void GoalsAndAreaStatusAreSavedAndScoredPerCollection()
+    {
+        WheelOfLifeService wheel = Start();
+        int selected = wheel.SelectedDimensionId;
+        int other = wheel.Dimensions[1].MinValue;
+        Rating area = wheel.Areas[5];
+        Rating otherArea = wheel.Areas[6];
+
+        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, selected, area.Target, false);
+        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, selected, area.Target, false);
+        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, other, otherArea.Target, true);
+        wheel.LoadData();
+        Checkpoint goal = wheel.Scores.First(point => point.TopicId == selected);
+        goal.IsActive = true;
+        wheel.DataStore.UpdateRatingField(goal.Id, goal.IsActive ? "1" : "0", "STATUS");
+        goal.Title = "Mum's birthday";
+        wheel.DataStore.UpdateRatingField(goal.Id, goal.Title, "NAME");
+        area.StatusText = new StatusList()[6];
+        wheel.DataStore.UpdateTopicField(area.Target, area.Level.ToString(), "PRIORITY");
+
+        wheel = Start();
+        area = wheel.Areas.Single(saved => saved.Target == area.Target);
+        Checkpoint savedGoal = wheel.Scores.Single(point => point.Id == goal.Id);
+
+        Assert.Equal(50, area.Progress);
+        Assert.Equal(50, wheel.OverallScore);
+        Assert.Equal(7, area.Level);
+        Assert.Equal("Mum's birthday", savedGoal.Title);
+        Assert.True(savedGoal.IsActive);
+        Assert.Equal(area.Target, savedGoal.AreaId);
+        Assert.Equal(selected, savedGoal.TopicId);
+
+        wheel.SelectedDimensionId = other;
+        wheel.RecalculateScores();
+
+        Assert.Equal(100, wheel.OverallScore);
+        Assert.Equal(0, area.Progress);
+
+        wheel.DataStore.DeleteRating(goal.Id);
+        wheel.LoadData();
+
+        Assert.DoesNotContain(wheel.Scores, point => point.Id == goal.Id);
+        Assert.Equal(2, wheel.Scores.Count);
+    }
+}
