@@ -23,15 +23,12 @@ namespace System.Windows.Media
 
     public class SolidColorBrush
     {
-        public Color Color { get; set; }
-
         public SolidColorBrush()
         {
         }
 
         public SolidColorBrush(Color color)
         {
-            Color = color;
         }
     }
 }
