@@ -52,6 +52,15 @@ public class WheelDataTests : IDisposable
         Assert.Single(wheel.Goals);
         Assert.Equal(3, wheel.Dimensions.Count);
         Assert.Equal(8, wheel.Areas.Count);
+
+        // a project imported under the same name gets its own collections and areas
+        wheel.DataStore.ImportProjectByName("My wheel of life");
+        wheel = Start();
+
+        Assert.Equal(2, wheel.Goals.Count);
+        Assert.Equal(3, wheel.Dimensions.Count);
+        Assert.Equal(8, wheel.Areas.Count);
+        Assert.Equal(3, wheel.DataStore.LoadTopics(wheel.Goals[1].Index).Count);
     }
 
     [Fact]

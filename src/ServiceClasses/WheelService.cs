@@ -243,7 +243,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 + "'" + EscapeSql(name) + "')";
             CurrentApp.Database.ExecuteNonQuery(query); // insert default project
             // and collections
-            DataTable table = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select ID from sample_project where name='") + EscapeSql(name) + StringCipher.DecryptString("'"));
+            DataTable table = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select max(ID) from sample_project where name='") + EscapeSql(name) + StringCipher.DecryptString("'"));
             for (int i = 0; i < table.Rows.Count; i++)
             {
                 var projectId = table.Rows[i].ItemArray[0].GetHashCode();
@@ -316,7 +316,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 }
                 float percentage;
                 if (total == 0) percentage = -100; // -100 can be compareble wiht areas which are with celebrate_null
-                else percentage = (float)((activated*100) / total);
+                else percentage = (activated * 100.0f) / total;
                 area.Progress = percentage;
             }
         }
@@ -334,7 +334,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             }
             float percentage;
             if (total == 0) percentage = -100; // -100 can be compareble wiht areas which are with celebrate_null
-            else percentage = (float)((activated * 100) / total);
+            else percentage = (activated * 100.0f) / total;
             return percentage;
         }
         

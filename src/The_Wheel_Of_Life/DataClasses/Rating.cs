@@ -35,7 +35,7 @@ namespace The_Wheel_Of_Life.DataClasses
                     case 9:
                         return "Excellent";
                   default:
-                        return "Excellent";
+                        return "";
                 }
             }
             set
