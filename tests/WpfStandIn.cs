@@ -1,6 +1,6 @@
 // Stand-in, for the tests only, for the few WPF pieces that the data layer touches (WPF does not load
 // here): Application with a Current that a test sets, Color, SolidColorBrush, and the program's App
-// holding its Database as src/WheelOfLife/App.xaml.cs does. It is not part of the program.
+// holding its Database as src/The_Wheel_Of_Life/App.xaml.cs does. It is not part of the program.
 using The_Wheel_Of_Life.ServiceClasses;
 
 namespace System.Windows

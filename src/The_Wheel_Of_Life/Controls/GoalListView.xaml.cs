@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 namespace The_Wheel_Of_Life.Controls
 {
     /// <summary>
-    /// Interaction logic for UserGoals.xaml
+    /// Interaction logic for GoalListView.xaml
     /// </summary>
     public partial class GoalListView : UserControl
     {
