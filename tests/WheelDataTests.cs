@@ -29,7 +29,7 @@ public class WheelDataTests : IDisposable
         Application.Current = new App();
         WheelOfLifeService wheel = new WheelOfLifeService { DataStore = new WheelService() };
         wheel.DataStore.InitializeFile();
-        wheel.Goals = wheel.DataStore.LoadCollections();
+        wheel.Goals = wheel.DataStore.LoadProjects();
         wheel.UserId = wheel.Goals[0].Index;
         wheel.LoadData();
         return wheel;
@@ -60,7 +60,7 @@ public class WheelDataTests : IDisposable
         Assert.Equal(2, wheel.Goals.Count);
         Assert.Equal(3, wheel.Dimensions.Count);
         Assert.Equal(8, wheel.Areas.Count);
-        Assert.Equal(3, wheel.DataStore.LoadTopics(wheel.Goals[1].Index).Count);
+        Assert.Equal(3, wheel.DataStore.LoadCollections(wheel.Goals[1].Index).Count);
     }
 
     [Fact]
@@ -72,17 +72,17 @@ public class WheelDataTests : IDisposable
         Rating area = wheel.Areas[5];
         Rating otherArea = wheel.Areas[6];
 
-        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, selected, area.Target, false);
-        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, selected, area.Target, false);
-        wheel.DataStore.InsertRating("New goal", 5, wheel.UserId, other, otherArea.Target, true);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, selected, area.Target, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, selected, area.Target, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, other, otherArea.Target, true);
         wheel.LoadData();
         Checkpoint goal = wheel.Scores.First(point => point.TopicId == selected);
         goal.IsActive = true;
-        wheel.DataStore.UpdateRatingField(goal.Id, goal.IsActive ? "1" : "0", "STATUS");
+        wheel.DataStore.UpdatePointField(goal.Id, goal.IsActive ? "1" : "0", "STATUS");
         goal.Title = "Mum's birthday";
-        wheel.DataStore.UpdateRatingField(goal.Id, goal.Title, "NAME");
+        wheel.DataStore.UpdatePointField(goal.Id, goal.Title, "NAME");
         area.StatusText = new StatusList()[6];
-        wheel.DataStore.UpdateTopicField(area.Target, area.Level.ToString(), "PRIORITY");
+        wheel.DataStore.UpdateAreaField(area.Target, area.Level.ToString(), "PRIORITY");
 
         wheel = Start();
         area = wheel.Areas.Single(saved => saved.Target == area.Target);
@@ -102,7 +102,7 @@ public class WheelDataTests : IDisposable
         Assert.Equal(100, wheel.OverallScore);
         Assert.Equal(0, area.Progress);
 
-        wheel.DataStore.DeleteRating(goal.Id);
+        wheel.DataStore.DeletePoint(goal.Id);
         wheel.LoadData();
 
         Assert.DoesNotContain(wheel.Scores, point => point.Id == goal.Id);

@@ -17,7 +17,7 @@ namespace The_Wheel_Of_Life
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             WheelContainer.DataStore.InitializeFile();
-            WheelContainer.Goals = WheelContainer.DataStore.LoadCollections();
+            WheelContainer.Goals = WheelContainer.DataStore.LoadProjects();
             WheelContainer.UserId = WheelContainer.Goals[0].Index;
             WheelContainer.LoadData();
 

@@ -90,7 +90,7 @@ namespace The_Wheel_Of_Life
         private void StatusBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Rating area = ((ComboBox)sender).DataContext as Rating;
-            CurrentApp.WheelContainer.DataStore.UpdateTopicField(area.Target, area.Level.ToString(), "PRIORITY");
+            CurrentApp.WheelContainer.DataStore.UpdateAreaField(area.Target, area.Level.ToString(), "PRIORITY");
             DrawWheel();
         }
 

@@ -22,7 +22,7 @@ namespace The_Wheel_Of_Life.Controls
         private void GoalCheckBox_Click(object sender, RoutedEventArgs e)
         {
             Checkpoint Goal = this.DataContext as Checkpoint;
-            CurrentApp.WheelContainer.DataStore.UpdateRatingField(Goal.Id, Goal.IsActive ? "1" : "0", "STATUS");
+            CurrentApp.WheelContainer.DataStore.UpdatePointField(Goal.Id, Goal.IsActive ? "1" : "0", "STATUS");
             CurrentApp.WheelContainer.RecalculateScores();
             MainWindow MainWindow = CurrentApp.MainWindow as MainWindow;
             MainWindow.RefreshAreas();
@@ -31,13 +31,13 @@ namespace The_Wheel_Of_Life.Controls
         private void TitleTextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             Checkpoint Goal = this.DataContext as Checkpoint;
-            CurrentApp.WheelContainer.DataStore.UpdateRatingField(Goal.Id, Goal.Title, "NAME");
+            CurrentApp.WheelContainer.DataStore.UpdatePointField(Goal.Id, Goal.Title, "NAME");
         }
 
         private void DeleteGoalButton_Click(object sender, RoutedEventArgs e)
         {
             Checkpoint Goal = this.DataContext as Checkpoint;
-            CurrentApp.WheelContainer.DataStore.DeleteRating(Goal.Id);
+            CurrentApp.WheelContainer.DataStore.DeletePoint(Goal.Id);
             CurrentApp.WheelContainer.LoadData();
             MainWindow MainWindow = CurrentApp.MainWindow as MainWindow;
             MainWindow.RefreshAreas();

@@ -23,7 +23,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
         public void LoadData()
         {
-            Dimensions = DataStore.LoadTopics(UserId);
+            Dimensions = DataStore.LoadCollections(UserId);
 
             bool CurCollectionFound = false;
             foreach (ScoreRange ProCollection in Dimensions)
@@ -39,7 +39,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             }
 
             Areas = DataStore.LoadAreas(UserId);
-            Scores = DataStore.LoadRatings(UserId);
+            Scores = DataStore.LoadPoints(UserId);
 
             RecalculateScores();
         }

@@ -163,7 +163,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
         // ************************************************
 
         public DateTime GetFileCreationTime() { return File.GetCreationTime(FilePath); }
-        public ObservableCollection<NamedValue> LoadCollections()
+        public ObservableCollection<NamedValue> LoadProjects()
         { // get all projects from current database
             ObservableCollection<NamedValue> projects = new ObservableCollection<NamedValue>();
             DataTable query = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select * from sample_project")); //get all project from last dbf file
@@ -198,7 +198,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             }
             return areas;
         }
-        public ObservableCollection<ScoreRange> LoadTopics(int projectId)
+        public ObservableCollection<ScoreRange> LoadCollections(int projectId)
         { // get all collections only with perticular project_id
             ObservableCollection<ScoreRange> collections = new ObservableCollection<ScoreRange>();
             DataTable query = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select * from sample_collection where PRJ_ID='") + projectId.ToString() + StringCipher.DecryptString("'"));
@@ -213,7 +213,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             }
             return collections;
         }
-        public ObservableCollection<Checkpoint> LoadRatings(int projectId)
+        public ObservableCollection<Checkpoint> LoadPoints(int projectId)
         {
             ObservableCollection<Checkpoint> points = new ObservableCollection<Checkpoint>();
             DataTable query = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select * from sample_point where PRJ_ID='") + projectId.ToString() + StringCipher.DecryptString("'"));
@@ -261,7 +261,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 InsertArea(The_Wheel_Of_Life.Properties.Resources.Example_Area_8, 5, projectId);
             }
         }
-        public void DeleteItemsById(int projectId)
+        public void DeleteProject(int projectId)
         { // remove everything which has ONLY (project_id) value
             string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_project") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
@@ -272,7 +272,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("prj_id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
-        public void UpdateField(int projectId, string value, string key)
+        public void UpdateProjectField(int projectId, string value, string key)
         {
             string query = StringCipher.DecryptString("update sample_project set ") + key + "='" + EscapeSql(value) + StringCipher.DecryptString("' where id='") + projectId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
@@ -282,23 +282,23 @@ namespace The_Wheel_Of_Life.ServiceClasses
         //          COLLECTION QUERIES (to db file)
         // ************************************************
 
-        public void DeleteArea(int areaId)
+        public void DeleteCollection(int collectionId)
         { // remove everything which has ONLY (collection_id) value
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + areaId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_collection") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + collectionId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("clc_id='") + areaId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("clc_id='") + collectionId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
-        public void UpdateAreaField(int areaId, string value, string key)
+        public void UpdateCollectionField(int collectionId, string value, string key)
         {
-            string query = StringCipher.DecryptString("update sample_collection set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + areaId.ToString() + "'";
+            string query = StringCipher.DecryptString("update sample_collection set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + collectionId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
 
         // ************************************************
         //             AREA QUERIES (to db file)
         // ************************************************
-        public void ComputeAreaScores(ObservableCollection<Rating> areas, ObservableCollection<Checkpoint> points, int topicId)
+        public void ComputeAreaScores(ObservableCollection<Rating> areas, ObservableCollection<Checkpoint> points, int collectionId)
         {
             for (int i = 0; i < areas.Count; i++)
             {
@@ -307,7 +307,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 for (int f = 0; f < points.Count; f++)
                 {
                     Checkpoint point = points[f];
-                    if (point.AreaId == area.Target && point.TopicId == topicId)
+                    if (point.AreaId == area.Target && point.TopicId == collectionId)
                     // if the point belongs to this area and to the given topic
                     {
                         total++; // if this Area has such it increase 
@@ -320,13 +320,13 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 area.Progress = percentage;
             }
         }
-        public float ComputeScore(ObservableCollection<Checkpoint> points, int topicId)
+        public float ComputeScore(ObservableCollection<Checkpoint> points, int collectionId)
         {
             int total = 0; int activated = 0;
             for (int i = 0; i < points.Count; i++)
             {
                 Checkpoint point = points[i];
-                if (point.TopicId == topicId)
+                if (point.TopicId == collectionId)
                 {
                     total++; // if this Area has such it increase 
                     if (point.IsActive) activated++; // if point is switched on
@@ -338,16 +338,16 @@ namespace The_Wheel_Of_Life.ServiceClasses
             return percentage;
         }
         
-        public void DeleteTopic(int topicId)
+        public void DeleteArea(int areaId)
         { // remove everything which has ONLY (area_id) value when this area remove
-            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + topicId.ToString() + "'";
+            string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_area") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + areaId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
-            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("area_id='") + topicId.ToString() + "'";
+            query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("area_id='") + areaId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
-        public void UpdateTopicField(int topicId, string value, string key)
+        public void UpdateAreaField(int areaId, string value, string key)
         {
-            string query = StringCipher.DecryptString("update sample_area set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + topicId.ToString() + StringCipher.DecryptString("'");
+            string query = StringCipher.DecryptString("update sample_area set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + areaId.ToString() + StringCipher.DecryptString("'");
             CurrentApp.Database.ExecuteNonQuery(query);
         }
 
@@ -355,7 +355,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
         //            POINT QUERIES (to db file)
         // ************************************************
 
-        public void InsertRating(string name, int priority, int projectId, int topicId, int areaId, bool isActive)
+        public void InsertPoint(string name, int priority, int projectId, int collectionId, int areaId, bool isActive)
         {
             string query = StringCipher.DecryptString("insert into ")
                 + StringCipher.DecryptString("sample_point") + "("
@@ -367,7 +367,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 + StringCipher.DecryptString("PRIORITY")
                 + ")" + StringCipher.DecryptString(" values ") + "("
                 + "'" + projectId.ToString() + StringCipher.DecryptString("', '")
-                + topicId.ToString() + StringCipher.DecryptString("', '")
+                + collectionId.ToString() + StringCipher.DecryptString("', '")
                 + areaId.ToString() + StringCipher.DecryptString("', '")
                 + EscapeSql(name) + StringCipher.DecryptString("', '")
                 + (isActive == true ? "1" : "0") + StringCipher.DecryptString("', '") + priority.ToString()
@@ -375,12 +375,12 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
             CurrentApp.Database.ExecuteNonQuery(query);
         }
-        public void DeleteRating(int pointId)
+        public void DeletePoint(int pointId)
         { // remove default point with its ID
             string query = StringCipher.DecryptString("delete from ") + StringCipher.DecryptString("sample_point") + StringCipher.DecryptString(" where ") + StringCipher.DecryptString("id='") + pointId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
         }
-        public void UpdateRatingField(int pointId, string value, string key)
+        public void UpdatePointField(int pointId, string value, string key)
         {
             string query = StringCipher.DecryptString("update sample_point set ") + key + StringCipher.DecryptString("='") + EscapeSql(value) + StringCipher.DecryptString("' where id='") + pointId.ToString() + "'";
             CurrentApp.Database.ExecuteNonQuery(query);
