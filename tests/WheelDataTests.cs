@@ -29,8 +29,8 @@ public class WheelDataTests : IDisposable
         Application.Current = new App();
         WheelOfLifeService wheel = new WheelOfLifeService { DataStore = new WheelService() };
         wheel.DataStore.InitializeFile();
-        wheel.Goals = wheel.DataStore.LoadProjects();
-        wheel.UserId = wheel.Goals[0].Index;
+        wheel.Projects = wheel.DataStore.LoadProjects();
+        wheel.ProjectId = wheel.Projects[0].Index;
         wheel.LoadData();
         return wheel;
     }
@@ -40,43 +40,43 @@ public class WheelDataTests : IDisposable
     {
         WheelOfLifeService wheel = Start();
 
-        Assert.Equal(new[] { "My wheel of life" }, wheel.Goals.Select(project => project.Label));
-        Assert.Equal(new[] { "Today", "In a year", "In five years" }, wheel.Dimensions.Select(collection => collection.Title));
+        Assert.Equal(new[] { "My wheel of life" }, wheel.Projects.Select(project => project.Label));
+        Assert.Equal(new[] { "Today", "In a year", "In five years" }, wheel.Collections.Select(collection => collection.Title));
         Assert.Equal(8, wheel.Areas.Count);
         Assert.All(wheel.Areas, area => Assert.Equal(5, area.Level));
-        Assert.Equal(wheel.Dimensions[0].MinValue, wheel.SelectedDimensionId);
+        Assert.Equal(wheel.Collections[0].MinValue, wheel.SelectedCollectionId);
         Assert.True(File.Exists(Path.Combine(DataHome, "Wheel Of Life", "wolapp.db")));
 
         wheel = Start();
 
-        Assert.Single(wheel.Goals);
-        Assert.Equal(3, wheel.Dimensions.Count);
+        Assert.Single(wheel.Projects);
+        Assert.Equal(3, wheel.Collections.Count);
         Assert.Equal(8, wheel.Areas.Count);
 
         // a project imported under the same name gets its own collections and areas
         wheel.DataStore.ImportProjectByName("My wheel of life");
         wheel = Start();
 
-        Assert.Equal(2, wheel.Goals.Count);
-        Assert.Equal(3, wheel.Dimensions.Count);
+        Assert.Equal(2, wheel.Projects.Count);
+        Assert.Equal(3, wheel.Collections.Count);
         Assert.Equal(8, wheel.Areas.Count);
-        Assert.Equal(3, wheel.DataStore.LoadCollections(wheel.Goals[1].Index).Count);
+        Assert.Equal(3, wheel.DataStore.LoadCollections(wheel.Projects[1].Index).Count);
     }
 
     [Fact]
     public void GoalsAndAreaStatusAreSavedAndScoredPerCollection()
     {
         WheelOfLifeService wheel = Start();
-        int selected = wheel.SelectedDimensionId;
-        int other = wheel.Dimensions[1].MinValue;
+        int selected = wheel.SelectedCollectionId;
+        int other = wheel.Collections[1].MinValue;
         Rating area = wheel.Areas[5];
         Rating otherArea = wheel.Areas[6];
 
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, selected, area.Target, false);
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, selected, area.Target, false);
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.UserId, other, otherArea.Target, true);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Target, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Target, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, other, otherArea.Target, true);
         wheel.LoadData();
-        Checkpoint goal = wheel.Scores.First(point => point.TopicId == selected);
+        Checkpoint goal = wheel.Checkpoints.First(point => point.TopicId == selected);
         goal.IsActive = true;
         wheel.DataStore.UpdatePointField(goal.Id, goal.IsActive ? "1" : "0", "STATUS");
         goal.Title = "Mum's birthday";
@@ -86,7 +86,7 @@ public class WheelDataTests : IDisposable
 
         wheel = Start();
         area = wheel.Areas.Single(saved => saved.Target == area.Target);
-        Checkpoint savedGoal = wheel.Scores.Single(point => point.Id == goal.Id);
+        Checkpoint savedGoal = wheel.Checkpoints.Single(point => point.Id == goal.Id);
 
         Assert.Equal(50, area.Progress);
         Assert.Equal(50, wheel.OverallScore);
@@ -96,7 +96,7 @@ public class WheelDataTests : IDisposable
         Assert.Equal(area.Target, savedGoal.AreaId);
         Assert.Equal(selected, savedGoal.TopicId);
 
-        wheel.SelectedDimensionId = other;
+        wheel.SelectedCollectionId = other;
         wheel.RecalculateScores();
 
         Assert.Equal(100, wheel.OverallScore);
@@ -105,7 +105,7 @@ public class WheelDataTests : IDisposable
         wheel.DataStore.DeletePoint(goal.Id);
         wheel.LoadData();
 
-        Assert.DoesNotContain(wheel.Scores, point => point.Id == goal.Id);
-        Assert.Equal(2, wheel.Scores.Count);
+        Assert.DoesNotContain(wheel.Checkpoints, point => point.Id == goal.Id);
+        Assert.Equal(2, wheel.Checkpoints.Count);
     }
 }

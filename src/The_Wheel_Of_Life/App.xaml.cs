@@ -17,8 +17,8 @@ namespace The_Wheel_Of_Life
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             WheelContainer.DataStore.InitializeFile();
-            WheelContainer.Goals = WheelContainer.DataStore.LoadProjects();
-            WheelContainer.UserId = WheelContainer.Goals[0].Index;
+            WheelContainer.Projects = WheelContainer.DataStore.LoadProjects();
+            WheelContainer.ProjectId = WheelContainer.Projects[0].Index;
             WheelContainer.LoadData();
 
             MainWindow = new MainWindow();

@@ -22,8 +22,8 @@ namespace The_Wheel_Of_Life
         public MainWindow()
         {
             InitializeComponent();
-            CollectionComboBox.ItemsSource = CurrentApp.WheelContainer.Dimensions;
-            CollectionComboBox.SelectedItem = CurrentApp.WheelContainer.FindDimensionById(CurrentApp.WheelContainer.SelectedDimensionId);
+            CollectionComboBox.ItemsSource = CurrentApp.WheelContainer.Collections;
+            CollectionComboBox.SelectedItem = CurrentApp.WheelContainer.FindCollectionById(CurrentApp.WheelContainer.SelectedCollectionId);
             CollectionComboBox.SelectionChanged += CollectionComboBox_SelectionChanged;
             RefreshAreas();
         }
@@ -48,7 +48,7 @@ namespace The_Wheel_Of_Life
                 areaPanel.Children.Add(new GoalListView
                 {
                     DataContext = area,
-                    Goals = new ObservableCollection<Checkpoint>(wheel.Scores.Where(goal => goal.AreaId == area.Target && goal.TopicId == wheel.SelectedDimensionId))
+                    Goals = new ObservableCollection<Checkpoint>(wheel.Checkpoints.Where(goal => goal.AreaId == area.Target && goal.TopicId == wheel.SelectedCollectionId))
                 });
                 AreasPanel.Children.Add(areaPanel);
             }
@@ -81,7 +81,7 @@ namespace The_Wheel_Of_Life
             ScoreRange collection = CollectionComboBox.SelectedItem as ScoreRange;
             if (collection == null)
                 return;
-            CurrentApp.WheelContainer.SelectedDimensionId = collection.MinValue;
+            CurrentApp.WheelContainer.SelectedCollectionId = collection.MinValue;
             CurrentApp.WheelContainer.RecalculateScores();
             RefreshAreas();
         }

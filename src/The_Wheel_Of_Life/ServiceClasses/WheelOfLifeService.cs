@@ -6,13 +6,13 @@ namespace The_Wheel_Of_Life.ServiceClasses
 {
     public class WheelOfLifeService
     {
-        public int UserId;
-        public int SelectedDimensionId;
+        public int ProjectId;
+        public int SelectedCollectionId;
         public WheelService DataStore;
         public ObservableCollection<Rating> Areas = new ObservableCollection<Rating>();
-        public ObservableCollection<Checkpoint> Scores = new ObservableCollection<Checkpoint>();
-        public ObservableCollection<NamedValue> Goals = new ObservableCollection<NamedValue>();
-        public ObservableCollection<ScoreRange> Dimensions = new ObservableCollection<ScoreRange>();
+        public ObservableCollection<Checkpoint> Checkpoints = new ObservableCollection<Checkpoint>();
+        public ObservableCollection<NamedValue> Projects = new ObservableCollection<NamedValue>();
+        public ObservableCollection<ScoreRange> Collections = new ObservableCollection<ScoreRange>();
 
         public WheelOfLifeService()
         {
@@ -23,23 +23,23 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
         public void LoadData()
         {
-            Dimensions = DataStore.LoadCollections(UserId);
+            Collections = DataStore.LoadCollections(ProjectId);
 
             bool CurCollectionFound = false;
-            foreach (ScoreRange ProCollection in Dimensions)
+            foreach (ScoreRange ProCollection in Collections)
             {
-                if (SelectedDimensionId == ProCollection.MinValue)
+                if (SelectedCollectionId == ProCollection.MinValue)
                 {
                     CurCollectionFound = true;
                 }
             }
             if (!CurCollectionFound)
             {
-                SelectedDimensionId = Dimensions[0].MinValue;
+                SelectedCollectionId = Collections[0].MinValue;
             }
 
-            Areas = DataStore.LoadAreas(UserId);
-            Scores = DataStore.LoadPoints(UserId);
+            Areas = DataStore.LoadAreas(ProjectId);
+            Checkpoints = DataStore.LoadPoints(ProjectId);
 
             RecalculateScores();
         }
@@ -56,9 +56,9 @@ namespace The_Wheel_Of_Life.ServiceClasses
             {
                 lcountTemp = 0;
                 rcountTemp = 0;
-                foreach (Checkpoint curD in Scores)
+                foreach (Checkpoint curD in Checkpoints)
                 {
-                    if ((SelectedDimensionId == curD.TopicId) && (curD.AreaId == curArea.Target))
+                    if ((SelectedCollectionId == curD.TopicId) && (curD.AreaId == curArea.Target))
                     {
                         if (curD.IsActive)
                         {
@@ -83,9 +83,9 @@ namespace The_Wheel_Of_Life.ServiceClasses
             OverallScore = (rvalCount != 0) ? (int)Math.Round((rvalCount * 100.0f) / (rvalCount + lvalCount)) : 0;
         }
 
-        public ScoreRange FindDimensionByName(string collectionName)
+        public ScoreRange FindCollectionByName(string collectionName)
         {
-            foreach (ScoreRange curModel in Dimensions)
+            foreach (ScoreRange curModel in Collections)
             {
                 if (collectionName == curModel.Title)
                 {
@@ -95,9 +95,9 @@ namespace The_Wheel_Of_Life.ServiceClasses
             return null;
         }
 
-        public ScoreRange FindDimensionById(int model_id)
+        public ScoreRange FindCollectionById(int model_id)
         {
-            foreach (ScoreRange curModel in Dimensions)
+            foreach (ScoreRange curModel in Collections)
             {
                 if (model_id == curModel.MinValue)
                 {

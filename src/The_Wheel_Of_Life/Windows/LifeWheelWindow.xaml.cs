@@ -69,7 +69,7 @@ namespace The_Wheel_Of_Life.Windows
                     ReportDocument.ColumnWidth = (ReportDocument.PageWidth - 50) / CurrentApp.ApplicationSettings.MaximumSummaryColumns;
                 }
 
-                printDialog.PrintDocument(((IDocumentPaginatorSource)ReportDocument).DocumentPaginator, CurrentApp.WheelContainer.FindDimensionById(CurrentApp.WheelContainer.SelectedDimensionId).Title);
+                printDialog.PrintDocument(((IDocumentPaginatorSource)ReportDocument).DocumentPaginator, CurrentApp.WheelContainer.FindCollectionById(CurrentApp.WheelContainer.SelectedCollectionId).Title);
 
                 ReportDocument.PageHeight = pageHeight;
                 ReportDocument.PageWidth = pageWidth;
@@ -126,9 +126,9 @@ namespace The_Wheel_Of_Life.Windows
                 ReportDocument.Blocks.Add(paragraphheader);
                 ReportDocument.Blocks.Add(lineContainer);
 
-                foreach (Checkpoint sd in CurrentApp.WheelContainer.Scores)
+                foreach (Checkpoint sd in CurrentApp.WheelContainer.Checkpoints)
                 {
-                    if (sd.TopicId == CurrentApp.WheelContainer.SelectedDimensionId && sd.AreaId == entry.GoalRating.Target)
+                    if (sd.TopicId == CurrentApp.WheelContainer.SelectedCollectionId && sd.AreaId == entry.GoalRating.Target)
                     {
                         if (!CurrentApp.ApplicationSettings.IsShowActiveInSummary && sd.IsActive)
                         {
@@ -176,7 +176,7 @@ namespace The_Wheel_Of_Life.Windows
 
                 if (CurrentApp.ApplicationSettings.IsShowWheelName)
                 {
-                    paragraph.Inlines.Add(new Run(CurrentApp.WheelContainer.FindDimensionById(CurrentApp.WheelContainer.SelectedDimensionId).Title));
+                    paragraph.Inlines.Add(new Run(CurrentApp.WheelContainer.FindCollectionById(CurrentApp.WheelContainer.SelectedCollectionId).Title));
                     if (ReportDocument.Blocks.FirstBlock == null)
                     {
                         ReportDocument.Blocks.Add(paragraph);
