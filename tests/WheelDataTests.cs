@@ -30,7 +30,7 @@ public class WheelDataTests : IDisposable
         WheelOfLifeService wheel = new WheelOfLifeService { DataStore = new WheelService() };
         wheel.DataStore.InitializeFile();
         wheel.Projects = wheel.DataStore.LoadProjects();
-        wheel.ProjectId = wheel.Projects[0].Index;
+        wheel.ProjectId = wheel.Projects[0].Id;
         wheel.LoadData();
         return wheel;
     }
@@ -44,7 +44,7 @@ public class WheelDataTests : IDisposable
         Assert.Equal(new[] { "Today", "In a year", "In five years" }, wheel.Collections.Select(collection => collection.Title));
         Assert.Equal(8, wheel.Areas.Count);
         Assert.All(wheel.Areas, area => Assert.Equal(5, area.Level));
-        Assert.Equal(wheel.Collections[0].MinValue, wheel.SelectedCollectionId);
+        Assert.Equal(wheel.Collections[0].Id, wheel.SelectedCollectionId);
         Assert.True(File.Exists(Path.Combine(DataHome, "Wheel Of Life", "wolapp.db")));
 
         wheel = Start();
@@ -60,7 +60,7 @@ public class WheelDataTests : IDisposable
         Assert.Equal(2, wheel.Projects.Count);
         Assert.Equal(3, wheel.Collections.Count);
         Assert.Equal(8, wheel.Areas.Count);
-        Assert.Equal(3, wheel.DataStore.LoadCollections(wheel.Projects[1].Index).Count);
+        Assert.Equal(3, wheel.DataStore.LoadCollections(wheel.Projects[1].Id).Count);
     }
 
     [Fact]
@@ -68,24 +68,24 @@ public class WheelDataTests : IDisposable
     {
         WheelOfLifeService wheel = Start();
         int selected = wheel.SelectedCollectionId;
-        int other = wheel.Collections[1].MinValue;
+        int other = wheel.Collections[1].Id;
         Rating area = wheel.Areas[5];
         Rating otherArea = wheel.Areas[6];
 
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Target, false);
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Target, false);
-        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, other, otherArea.Target, true);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Id, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, selected, area.Id, false);
+        wheel.DataStore.InsertPoint("New goal", 5, wheel.ProjectId, other, otherArea.Id, true);
         wheel.LoadData();
-        Checkpoint goal = wheel.Checkpoints.First(point => point.TopicId == selected);
+        Checkpoint goal = wheel.Checkpoints.First(point => point.CollectionId == selected);
         goal.IsActive = true;
         wheel.DataStore.UpdatePointField(goal.Id, goal.IsActive ? "1" : "0", "STATUS");
         goal.Title = "Mum's birthday";
         wheel.DataStore.UpdatePointField(goal.Id, goal.Title, "NAME");
         area.StatusText = new StatusList()[6];
-        wheel.DataStore.UpdateAreaField(area.Target, area.Level.ToString(), "PRIORITY");
+        wheel.DataStore.UpdateAreaField(area.Id, area.Level.ToString(), "PRIORITY");
 
         wheel = Start();
-        area = wheel.Areas.Single(saved => saved.Target == area.Target);
+        area = wheel.Areas.Single(saved => saved.Id == area.Id);
         Checkpoint savedGoal = wheel.Checkpoints.Single(point => point.Id == goal.Id);
 
         Assert.Equal(50, area.Progress);
@@ -93,8 +93,8 @@ public class WheelDataTests : IDisposable
         Assert.Equal(7, area.Level);
         Assert.Equal("Mum's birthday", savedGoal.Title);
         Assert.True(savedGoal.IsActive);
-        Assert.Equal(area.Target, savedGoal.AreaId);
-        Assert.Equal(selected, savedGoal.TopicId);
+        Assert.Equal(area.Id, savedGoal.AreaId);
+        Assert.Equal(selected, savedGoal.CollectionId);
 
         wheel.SelectedCollectionId = other;
         wheel.RecalculateScores();

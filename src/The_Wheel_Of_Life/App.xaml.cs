@@ -18,7 +18,7 @@ namespace The_Wheel_Of_Life
         {
             WheelContainer.DataStore.InitializeFile();
             WheelContainer.Projects = WheelContainer.DataStore.LoadProjects();
-            WheelContainer.ProjectId = WheelContainer.Projects[0].Index;
+            WheelContainer.ProjectId = WheelContainer.Projects[0].Id;
             WheelContainer.LoadData();
 
             MainWindow = new MainWindow();

@@ -48,7 +48,7 @@ namespace The_Wheel_Of_Life
                 areaPanel.Children.Add(new GoalListView
                 {
                     DataContext = area,
-                    Goals = new ObservableCollection<Checkpoint>(wheel.Checkpoints.Where(goal => goal.AreaId == area.Target && goal.TopicId == wheel.SelectedCollectionId))
+                    Goals = new ObservableCollection<Checkpoint>(wheel.Checkpoints.Where(goal => goal.AreaId == area.Id && goal.CollectionId == wheel.SelectedCollectionId))
                 });
                 AreasPanel.Children.Add(areaPanel);
             }
@@ -81,7 +81,7 @@ namespace The_Wheel_Of_Life
             ScoreRange collection = CollectionComboBox.SelectedItem as ScoreRange;
             if (collection == null)
                 return;
-            CurrentApp.WheelContainer.SelectedCollectionId = collection.MinValue;
+            CurrentApp.WheelContainer.SelectedCollectionId = collection.Id;
             CurrentApp.WheelContainer.RecalculateScores();
             RefreshAreas();
         }
@@ -90,7 +90,7 @@ namespace The_Wheel_Of_Life
         private void StatusBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Rating area = ((ComboBox)sender).DataContext as Rating;
-            CurrentApp.WheelContainer.DataStore.UpdateAreaField(area.Target, area.Level.ToString(), "PRIORITY");
+            CurrentApp.WheelContainer.DataStore.UpdateAreaField(area.Id, area.Level.ToString(), "PRIORITY");
             DrawWheel();
         }
 

@@ -52,7 +52,7 @@ namespace The_Wheel_Of_Life.Controls
             Rating AddedGoal = this.DataContext as Rating;
             if (AddedGoal == null)
                 return;
-            CurrentApp.WheelContainer.DataStore.InsertPoint("New goal", 5, CurrentApp.WheelContainer.ProjectId, CurrentApp.WheelContainer.SelectedCollectionId, AddedGoal.Target, false);
+            CurrentApp.WheelContainer.DataStore.InsertPoint("New goal", 5, CurrentApp.WheelContainer.ProjectId, CurrentApp.WheelContainer.SelectedCollectionId, AddedGoal.Id, false);
             CurrentApp.WheelContainer.LoadData();
             MainWindow MainWindow = CurrentApp.MainWindow as MainWindow;
             MainWindow.RefreshAreas();

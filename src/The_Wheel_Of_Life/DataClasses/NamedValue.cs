@@ -4,7 +4,7 @@ namespace The_Wheel_Of_Life.DataClasses
 {
     public class NamedValue
     {
-        public int Index;
+        public int Id;
         public int Count;
         public string Label { get; set; }
     }

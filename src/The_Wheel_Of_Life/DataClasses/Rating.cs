@@ -7,8 +7,8 @@ namespace The_Wheel_Of_Life.DataClasses
     {
         private Color _Colour = new Color();
         private SolidColorBrush _ColourBrush = new SolidColorBrush();
-        public int Target { get; set; }
-        public int Priority { get; set; }
+        public int Id { get; set; }
+        public int ProjectId { get; set; }
         public int Level { get; set; }
         public string StatusText 
         {

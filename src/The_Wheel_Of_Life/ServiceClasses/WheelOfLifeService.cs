@@ -28,14 +28,14 @@ namespace The_Wheel_Of_Life.ServiceClasses
             bool CurCollectionFound = false;
             foreach (ScoreRange ProCollection in Collections)
             {
-                if (SelectedCollectionId == ProCollection.MinValue)
+                if (SelectedCollectionId == ProCollection.Id)
                 {
                     CurCollectionFound = true;
                 }
             }
             if (!CurCollectionFound)
             {
-                SelectedCollectionId = Collections[0].MinValue;
+                SelectedCollectionId = Collections[0].Id;
             }
 
             Areas = DataStore.LoadAreas(ProjectId);
@@ -58,7 +58,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 rcountTemp = 0;
                 foreach (Checkpoint curD in Checkpoints)
                 {
-                    if ((SelectedCollectionId == curD.TopicId) && (curD.AreaId == curArea.Target))
+                    if ((SelectedCollectionId == curD.CollectionId) && (curD.AreaId == curArea.Id))
                     {
                         if (curD.IsActive)
                         {
@@ -99,7 +99,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
         {
             foreach (ScoreRange curModel in Collections)
             {
-                if (model_id == curModel.MinValue)
+                if (model_id == curModel.Id)
                 {
                     return curModel;
                 }

@@ -170,7 +170,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             for (int index = 0; index < query.Rows.Count; index++)
             {
                 projects.Add(new NamedValue {
-                    Index = query.Rows[index].ItemArray[0].GetHashCode(),
+                    Id = query.Rows[index].ItemArray[0].GetHashCode(),
                     Count = query.Rows[index].ItemArray[1].GetHashCode(),
                     Label = query.Rows[index].ItemArray[1] as string
                 });
@@ -186,8 +186,8 @@ namespace The_Wheel_Of_Life.ServiceClasses
             {
                 var area = new Rating
                 {
-                    Target = query.Rows[row].ItemArray[0].GetHashCode(),
-                    Priority = query.Rows[row].ItemArray[1].GetHashCode(),
+                    Id = query.Rows[row].ItemArray[0].GetHashCode(),
+                    ProjectId = query.Rows[row].ItemArray[1].GetHashCode(),
                     Title = query.Rows[row].ItemArray[2] as string,
                     Level = query.Rows[row].ItemArray[3].GetHashCode(),
                     Progress = 0
@@ -206,8 +206,8 @@ namespace The_Wheel_Of_Life.ServiceClasses
             {
                 collections.Add(new ScoreRange
                 {
-                    MinValue = query.Rows[index].ItemArray[0].GetHashCode(),
-                    MaxValue = query.Rows[index].ItemArray[1].GetHashCode(),
+                    Id = query.Rows[index].ItemArray[0].GetHashCode(),
+                    ProjectId = query.Rows[index].ItemArray[1].GetHashCode(),
                     Title = query.Rows[index].ItemArray[2] as string
                 });
             }
@@ -225,7 +225,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                     Position = query.Rows[index].ItemArray[1].GetHashCode(),
                     ProjectId = query.Rows[index].ItemArray[2].GetHashCode(),
                     AreaId = query.Rows[index].ItemArray[4].GetHashCode(),
-                    TopicId = query.Rows[index].ItemArray[3].GetHashCode(),
+                    CollectionId = query.Rows[index].ItemArray[3].GetHashCode(),
                     Title = query.Rows[index].ItemArray[5] as string,
                     IsActive = (1 == query.Rows[index].ItemArray[6].GetHashCode() ? true : false),
                     Priority = query.Rows[index].ItemArray[7].GetHashCode()
@@ -307,7 +307,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 for (int f = 0; f < points.Count; f++)
                 {
                     Checkpoint point = points[f];
-                    if (point.AreaId == area.Target && point.TopicId == collectionId)
+                    if (point.AreaId == area.Id && point.CollectionId == collectionId)
                     // if the point belongs to this area and to the given topic
                     {
                         total++; // if this Area has such it increase 
@@ -326,7 +326,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
             for (int i = 0; i < points.Count; i++)
             {
                 Checkpoint point = points[i];
-                if (point.TopicId == collectionId)
+                if (point.CollectionId == collectionId)
                 {
                     total++; // if this Area has such it increase 
                     if (point.IsActive) activated++; // if point is switched on

@@ -128,7 +128,7 @@ namespace The_Wheel_Of_Life.Windows
 
                 foreach (Checkpoint sd in CurrentApp.WheelContainer.Checkpoints)
                 {
-                    if (sd.TopicId == CurrentApp.WheelContainer.SelectedCollectionId && sd.AreaId == entry.GoalRating.Target)
+                    if (sd.CollectionId == CurrentApp.WheelContainer.SelectedCollectionId && sd.AreaId == entry.GoalRating.Id)
                     {
                         if (!CurrentApp.ApplicationSettings.IsShowActiveInSummary && sd.IsActive)
                         {
