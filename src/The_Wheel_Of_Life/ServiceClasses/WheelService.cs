@@ -181,7 +181,6 @@ namespace The_Wheel_Of_Life.ServiceClasses
         { // get all Areas only with perticular project_id
             ObservableCollection<Rating> areas = new ObservableCollection<Rating>();
             DataTable query = CurrentApp.Database.ExecuteQuery(StringCipher.DecryptString("select * from sample_area where PRJ_ID='") + projectId.ToString() + StringCipher.DecryptString("' order by PRIORITY DESC"));
-            int index = 0;
             for (int row = 0; row < query.Rows.Count; row++)
             {
                 var area = new Rating
@@ -192,9 +191,8 @@ namespace The_Wheel_Of_Life.ServiceClasses
                     Level = query.Rows[row].ItemArray[3].GetHashCode(),
                     Progress = 0
                 };
-                area.Colour = GetColor(index);
+                area.Colour = GetColor(row);
                 areas.Add(area);
-                index++;
             }
             return areas;
         }
@@ -227,7 +225,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                     AreaId = query.Rows[index].ItemArray[4].GetHashCode(),
                     CollectionId = query.Rows[index].ItemArray[3].GetHashCode(),
                     Title = query.Rows[index].ItemArray[5] as string,
-                    IsActive = (1 == query.Rows[index].ItemArray[6].GetHashCode() ? true : false),
+                    IsActive = 1 == query.Rows[index].ItemArray[6].GetHashCode(),
                     Priority = query.Rows[index].ItemArray[7].GetHashCode()
                 });
             }
@@ -370,7 +368,7 @@ namespace The_Wheel_Of_Life.ServiceClasses
                 + collectionId.ToString() + StringCipher.DecryptString("', '")
                 + areaId.ToString() + StringCipher.DecryptString("', '")
                 + EscapeSql(name) + StringCipher.DecryptString("', '")
-                + (isActive == true ? "1" : "0") + StringCipher.DecryptString("', '") + priority.ToString()
+                + (isActive ? "1" : "0") + StringCipher.DecryptString("', '") + priority.ToString()
                 + "')";
 
             CurrentApp.Database.ExecuteNonQuery(query);
