@@ -49,10 +49,10 @@ namespace The_Wheel_Of_Life.Controls
 
         private void Add_New_Goal_Button_Click(object sender, RoutedEventArgs e)
         {
-            Rating AddedGoal = this.DataContext as Rating;
-            if (AddedGoal == null)
+            Rating GoalArea = this.DataContext as Rating;
+            if (GoalArea == null)
                 return;
-            CurrentApp.WheelContainer.DataStore.InsertPoint("New goal", 5, CurrentApp.WheelContainer.ProjectId, CurrentApp.WheelContainer.SelectedCollectionId, AddedGoal.Id, false);
+            CurrentApp.WheelContainer.DataStore.InsertPoint("New goal", 5, CurrentApp.WheelContainer.ProjectId, CurrentApp.WheelContainer.SelectedCollectionId, GoalArea.Id, false);
             CurrentApp.WheelContainer.LoadData();
             MainWindow MainWindow = CurrentApp.MainWindow as MainWindow;
             MainWindow.RefreshAreas();

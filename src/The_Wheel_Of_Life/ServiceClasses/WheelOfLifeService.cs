@@ -56,11 +56,11 @@ namespace The_Wheel_Of_Life.ServiceClasses
             {
                 lcountTemp = 0;
                 rcountTemp = 0;
-                foreach (Checkpoint curD in Checkpoints)
+                foreach (Checkpoint curPoint in Checkpoints)
                 {
-                    if ((SelectedCollectionId == curD.CollectionId) && (curD.AreaId == curArea.Id))
+                    if ((SelectedCollectionId == curPoint.CollectionId) && (curPoint.AreaId == curArea.Id))
                     {
-                        if (curD.IsActive)
+                        if (curPoint.IsActive)
                         {
                             rvalCount++;
                             lcountTemp++;
@@ -85,23 +85,23 @@ namespace The_Wheel_Of_Life.ServiceClasses
 
         public ScoreRange FindCollectionByName(string collectionName)
         {
-            foreach (ScoreRange curModel in Collections)
+            foreach (ScoreRange curCollection in Collections)
             {
-                if (collectionName == curModel.Title)
+                if (collectionName == curCollection.Title)
                 {
-                    return curModel;
+                    return curCollection;
                 }
             }
             return null;
         }
 
-        public ScoreRange FindCollectionById(int model_id)
+        public ScoreRange FindCollectionById(int collectionId)
         {
-            foreach (ScoreRange curModel in Collections)
+            foreach (ScoreRange curCollection in Collections)
             {
-                if (model_id == curModel.Id)
+                if (collectionId == curCollection.Id)
                 {
-                    return curModel;
+                    return curCollection;
                 }
             }
             return null;

@@ -30,7 +30,7 @@ namespace The_Wheel_Of_Life.Windows
         }
 
         // сохранение состояния объектов Rating
-        private ObservableCollection<GoalEntry> gCustomerSummaryFlatList = new ObservableCollection<GoalEntry>();
+        private ObservableCollection<GoalEntry> gAreaSummaryList = new ObservableCollection<GoalEntry>();
 
         // для автообновления страниц
         private DispatcherTimer gTimerRefreshPageViewer = new DispatcherTimer();
@@ -40,7 +40,7 @@ namespace The_Wheel_Of_Life.Windows
 
             foreach (Rating cs in CurrentApp.WheelContainer.Areas)
             {
-                gCustomerSummaryFlatList.Add(new GoalEntry() { GoalRating = cs, IsComplete = true, Description = cs.Title });
+                gAreaSummaryList.Add(new GoalEntry() { GoalRating = cs, IsComplete = true, Description = cs.Title });
             }
 
         }
@@ -99,7 +99,7 @@ namespace The_Wheel_Of_Life.Windows
             ReportDocument.ColumnWidth = (fFullWidth - 70) / CurrentApp.ApplicationSettings.MaximumSummaryColumns;
             ReportDocument.Blocks.Clear();
 
-            foreach (GoalEntry entry in gCustomerSummaryFlatList)
+            foreach (GoalEntry entry in gAreaSummaryList)
             {
                 if (entry.IsComplete == false)
                 {
@@ -191,7 +191,7 @@ namespace The_Wheel_Of_Life.Windows
                 
                 gTimerRefreshPageViewer.Interval = new TimeSpan(days: 0, hours: 0, minutes: 0, seconds: 0, milliseconds: 500);
                 gTimerRefreshPageViewer.Tick -= gTimerRefreshPageViewer_Tick;
-                gTimerRefreshPageViewer.Tick += gTimerRefreshPageViewer_Tick; ;
+                gTimerRefreshPageViewer.Tick += gTimerRefreshPageViewer_Tick;
                 gTimerRefreshPageViewer.Start();
             }
         }
@@ -206,8 +206,8 @@ namespace The_Wheel_Of_Life.Windows
         private void DisplayInformationInDocumentViewer()
         {
             AreaListBox.ItemsSource = null;
-            AreaListBox.ItemsSource = gCustomerSummaryFlatList;
-            AreaListBox.DataContext = gCustomerSummaryFlatList;
+            AreaListBox.ItemsSource = gAreaSummaryList;
+            AreaListBox.DataContext = gAreaSummaryList;
         }
 
         // 2 колонки и 1 колонка
